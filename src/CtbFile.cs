@@ -227,9 +227,9 @@ namespace TomPass
 			var dec = md5.ComputeHash(orgdata);      //チェックサム
 			byte[] size = ToInt32LE(orgdata.Length);    //平文のサイズ（4バイト）
 			byte[] salt = new byte[SALT_SIZE];
-			RandomNumberGenerator.Fill(salt);
+			RandomNumberGenerator.Create().GetBytes(salt);
 			byte[] iv = new byte[IV_SIZE];
-			RandomNumberGenerator.Fill(iv);
+			RandomNumberGenerator.Create().GetBytes(iv);
 			//ヘッダ（44バイト）
 			var hdr = new byte[HEADER_SIZE];
 			Array.Copy(head, 0, hdr, 0, 4);
@@ -281,13 +281,13 @@ namespace TomPass
 
 		static byte[] DeriveKey(string passwd, byte[] salt, int level)
 		{ //パスワードからPBKDF2-HMAC-SHA256で鍵を導出する
-			return Rfc2898DeriveBytes.Pbkdf2(System.Text.Encoding.ASCII.GetBytes(passwd), salt, level, HashAlgorithmName.SHA256, KEY_SIZE);
+			return new Rfc2898DeriveBytes(System.Text.Encoding.ASCII.GetBytes(passwd), salt, level, HashAlgorithmName.SHA256).GetBytes(KEY_SIZE);
 		}
 
 		public static int CalibrateLevel(int targetMs) //この端末のPBKDF2反復回数を計測する
 		{ //PBKDF2-HMAC-SHA256を、目標にする時間で計算できる最大の反復回数
 			var salt = new byte[SALT_SIZE];
-			RandomNumberGenerator.Fill(salt);
+			RandomNumberGenerator.Create().GetBytes(salt);
 			var pass = "CALIBRATE0";
 			var testLevel = 10000; //よくある1000回は端末によっては短すぎて計測誤差になるので、まず1万回で測る
 			DeriveKey(pass, salt, 10); //計測前に暗号関係の機能を暖めておく

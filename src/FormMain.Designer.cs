@@ -577,7 +577,6 @@ namespace TomPass
             this.directorySearcher.ClientTimeout = System.TimeSpan.Parse("-00:00:01");
             this.directorySearcher.ServerPageTimeLimit = System.TimeSpan.Parse("-00:00:01");
             this.directorySearcher.ServerTimeLimit = System.TimeSpan.Parse("-00:00:01");
-            this.directorySearcher.Sort = sortOption1;
             // 
             // toolStrip
             // 
@@ -783,6 +782,7 @@ namespace TomPass
             this.toolTextBoxFind.MaxLength = 32;
             this.toolTextBoxFind.Name = "toolTextBoxFind";
             this.toolTextBoxFind.Size = new System.Drawing.Size(140, 31);
+            this.toolTextBoxFind.TextBox.MinimumSize = new System.Drawing.Size(140, 0);  // Monoは幅を推奨サイズ(0)で配置するため
             this.toolTextBoxFind.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolTextBoxFind_Down);
             // 
             // toolButtonFind

@@ -905,7 +905,8 @@ namespace TomPass
                     }
                 }
             }
-            return buf;
+            // Monoのテキストボックスは入力した改行を"\n"にするため、CRLFにそろえる
+            return buf.Replace(AppCrCode, "\n").Replace("\n", AppCrCode);
         }
         
         /// <summary>
@@ -3177,10 +3178,10 @@ namespace TomPass
         /// <param name="e"></param>
         private void MenuPassAdd_Click(object sender, EventArgs e)
         {
-            FormPrePass f = new FormPrePass(PrePassword);
+            FormPrevPass f = new FormPrevPass(PrePassword);
             if (f.ShowDialog() == DialogResult.OK)
             {
-                PrePassword = f.PrePass;
+                PrePassword = f.PrevPass;
                 string path = Path.Combine(Application.LocalUserAppDataPath, "previnfo");
                 try
                 {
