@@ -64,11 +64,15 @@ namespace TomPass.Tests
             return path;
         }
 
-        protected void Start()
+        /// <summary>Starts FormMain; answers are for the dialogs of a memo it opens by itself.</summary>
+        protected void Start(params Action<Form>[] answers)
         {
-            Main = new FormMain();
-            Main.Show();
-            Pump();
+            Dialogs(() =>
+            {
+                Main = new FormMain();
+                Main.Show();
+                Pump();
+            }, answers);
         }
 
         public void Dispose()
@@ -174,8 +178,7 @@ namespace TomPass.Tests
         }
 
         /// <summary>
-        /// Runs action while answering, in order, each modal dialog that it opens; a handler that
-        /// leaves its dialog open is not called again for it.
+        /// Runs action while answering, in order, each modal dialog that it opens.
         /// </summary>
         protected static void Dialogs(Action action, params Action<Form>[] answers)
         {
@@ -185,8 +188,7 @@ namespace TomPass.Tests
             Timer timer = new Timer { Interval = 30 };
             timer.Tick += (s, e) =>
             {
-                handled.RemoveWhere(f => !f.Visible);
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !handled.Contains(f));
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !handled.Contains(f));
                 if (dialog == null)
                 {
                     return;
@@ -198,7 +200,14 @@ namespace TomPass.Tests
                     dialog.Close();
                     return;
                 }
-                queue.Dequeue()(dialog);
+                // Posted, so that a dialog the handler opens (a message box) finds the timer free;
+                // a dialog the handler leaves open gets the next answer.
+                Action<Form> answer = queue.Dequeue();
+                dialog.BeginInvoke(new Action(() =>
+                {
+                    answer(dialog);
+                    handled.Remove(dialog);
+                }));
             };
             timer.Start();
             try
