@@ -61,7 +61,7 @@ namespace TomPass {
         private void buttonOk_Click(object sender, EventArgs e) {
             for (int num = 0; num < 3; num++) {
                 Title[num] = textBoxTitle[num].Text;
-                Template[num] = textBoxBody[num].Text;
+                Template[num] = string.Join(AppCrCode, textBoxBody[num].Lines);
                 Utf8File.WriteTextFile(TemplatePath(num), Title[num] + AppCrCode + Template[num]);
             }
             DialogResult = DialogResult.OK;
