@@ -94,7 +94,7 @@ namespace TomPass.Tests
             TextBox all = (TextBox)Panels[0].Controls[0];
             Assert.Equal("ID:abc\r\n\r\nnote\r\nmore", all.Text);
 
-            all.Text = "PW:xyz\r\nnote";
+            all.Text = "PW:xyz\nnote";   // a line end typed under Mono
             ((Button)Panels[1].Controls[0]).PerformClick();
             Assert.Equal("PW", Panels[0].Controls[0].Text);
 
