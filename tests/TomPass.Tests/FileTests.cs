@@ -56,7 +56,7 @@ namespace TomPass.Tests
         {
             string path = Path.Combine(A, "kana.txt");
             File.WriteAllText(path, "日本語\r\nID:漢字", Sjis);
-            Settings_Utf8();
+            Properties.Settings.Default.CharCode = "utf-8";
             Start();
             SelectFile(path);
             Click("MenuSjisLoad");
@@ -66,11 +66,6 @@ namespace TomPass.Tests
             Click("MenuUtf8Load");
             Assert.Equal("ユニコード\r\nPW:値", Text);
             Assert.Equal("変更あり", Status);
-        }
-
-        private static void Settings_Utf8()
-        {
-            Properties.Settings.Default.CharCode = "utf-8";
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace TomPass.Tests
         {
             string path = Path.Combine(A, "s.chi");
             ChiFile.Write(path, "s\r\nPIN:1234", "pw", Sjis, "\r\n");
-            Main_TimeoutOf(2000);
+            Properties.Settings.Default.PassTimeout = 2000;
             Start(Pass("pw"));
             Box("PIN").Text = "9999";
 
@@ -74,11 +74,6 @@ namespace TomPass.Tests
             Assert.Equal("", Main.TomboPassword);
             Assert.Equal("s\r\nPIN:9999", ChiFile.Read(Path.Combine(A, "s(2).chi"), "pw", Sjis, "\r\n"));
             Assert.Equal("s\r\nPIN:1234", ChiFile.Read(path, "pw", Sjis, "\r\n"));
-        }
-
-        private static void Main_TimeoutOf(uint ms)
-        {
-            Properties.Settings.Default.PassTimeout = ms;
         }
 
         [Fact]

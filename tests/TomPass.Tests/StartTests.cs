@@ -47,7 +47,7 @@ namespace TomPass.Tests
                 byte[] plain = ProtectedData.Unprotect(File.ReadAllBytes(Path.Combine(current, "previnfo")), null, DataProtectionScope.CurrentUser);
                 Assert.Equal("abc", Encoding.ASCII.GetString(plain));
                 Assert.Equal("abc", Main.PrePassword);
-                Assert.Equal("Old", Main_TemplateTitle(0));
+                Assert.Equal("Old", Get<FormTemplate>(Main, "formTemplate").Title[0]);
                 Assert.False(File.Exists(Path.Combine(old, "previnfo")));
             }
             finally
@@ -55,8 +55,6 @@ namespace TomPass.Tests
                 Directory.Delete(old, true);
             }
         }
-
-        private string Main_TemplateTitle(int n) => Get<FormTemplate>(Main, "formTemplate").Title[n];
 
         [Fact]
         public void ExitOffersSavingAndKeepsWindowAndFolderAndClearsCopiedValue()
