@@ -56,6 +56,7 @@ namespace TomPass
 				isFoundStartFolder = true;
 			}
 			string[] files = Directory.GetFiles(folder);
+			Array.Sort(files);
 			for (int i = 0; i < files.Length; i++)
 			{
 				var file = Path.Combine(folder, files[i]);
@@ -73,7 +74,8 @@ namespace TomPass
 						}
 						else if (isFoundStartFolder)
 						{
-							FileCur = FileCount;
+							FileCur = FileCount - 1;
+							isFoundStartFolder = false;
 						}
 						FileList.Insert(FileCount, file);
 						FileCount++;
@@ -81,6 +83,7 @@ namespace TomPass
 				}
 			}
 			var dirs = Directory.GetDirectories(folder);
+			Array.Sort(dirs);
 			for (int i = 0; i < dirs.Length; i++)
 			{
 				var dir = Path.Combine(folder, dirs[i]);

@@ -63,7 +63,7 @@ namespace TomPass
         private const char HANKAKU_ZZ = 'ﾞ';
         private const char HANKAKU_PP = 'ﾟ';
         private const string ZENKAKU     = "。「」、・ヲァィゥェォャュョッーアイウエオカキクケコサシスセソタチツテトナニヌネノハヒフヘホマミムメモヤユヨラリルレロワン";
-        private const string ZENKAKU_ZZ  = "。「」、・ヲァィゥェォャュョッーアイウエオガギグゲゴザジズゼゾダヂヅデドナニヌネノバビブベボマミムメモヤユヨラリルレロワン";
+        private const string ZENKAKU_ZZ  = "。「」、・ヲァィゥェォャュョッーアイヴエオガギグゲゴザジズゼゾダヂヅデドナニヌネノバビブベボマミムメモヤユヨラリルレロワン";
         private const string ZENKAKU_PP  = "。「」、・ヲァィゥェォャュョッーアイウエオカキクケコサシスセソタチツテトナニヌネノパピプペポマミムメモヤユヨラリルレロワン";
 
         // 拡張子
@@ -942,8 +942,9 @@ namespace TomPass
             if (!Directory.Exists((string)treeViewFolder.SelectedNode.Tag))
             {
                 // A folder deleted outside the app is dropped from the tree. Removing it moves the
-                // selection to another node.
-                treeViewFolder.Nodes.Remove(treeViewFolder.SelectedNode);
+                // selection to another node, whose own AfterSelect has listed its files.
+                treeViewFolder.SelectedNode.Remove();
+                return;
             }
 
             // The file list holds only the four memo extensions. Each gets the icon index that
@@ -1231,6 +1232,10 @@ namespace TomPass
                 try
                 {
                     File.Move((string)e.Node.Tag, newPath);
+                    if (((string)e.Node.Tag).Equals(TomboFile))
+                    {
+                        TomboFile = newPath;
+                    }
                     e.Node.Tag = newPath;
                     timerFileSort.Start();
                 }
@@ -2379,7 +2384,7 @@ namespace TomPass
                 MessageBox.Show("フォルダー削除に失敗しました");
                 return;
             }
-            treeViewFolder.Nodes.Remove(treeViewFolder.SelectedNode);
+            treeViewFolder.SelectedNode.Remove();
         }
 
         /// <summary>
@@ -3525,7 +3530,7 @@ namespace TomPass
             }
 
             string newFile = "";
-            StringCollection dat = Clipboard.GetFileDropList();
+            StringCollection dat = Clipboard.GetFileDropList() ?? new StringCollection();
             for (int index = 0; index < dat.Count; index++)
             {
                 string orgFile = dat[index];

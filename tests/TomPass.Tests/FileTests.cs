@@ -30,7 +30,10 @@ namespace TomPass.Tests
             Assert.Equal("a/b:c\r\n", File.ReadAllText(Path.Combine(A, "a_b_c.txt"), Sjis));
 
             Call(Main, "treeViewFile_AfterLabelEdit", Files, new NodeLabelEditEventArgs(Files.SelectedNode, "renamed"));
-            Assert.True(File.Exists(Path.Combine(A, "renamed.txt")));
+            first.Text = "renamed";
+            Click("MenuSave");
+            Assert.Equal("renamed\r\n", File.ReadAllText(Path.Combine(A, "renamed.txt"), Sjis));
+            Assert.Single(Directory.GetFiles(A));
 
             Dialogs(() => Click("MenuDelete"), Yes);
             Assert.False(File.Exists(Path.Combine(A, "renamed.txt")));
@@ -135,13 +138,13 @@ namespace TomPass.Tests
         [Fact]
         public void KanaConvertsBothWaysAndInsertsGoAtTheCaret()
         {
-            string path = Memo(A, "kana.txt", "ｶﾞｯﾂﾎﾟ\r\nID:ab");
+            string path = Memo(A, "kana.txt", "ｶﾞｯﾂﾎﾟｳﾞ\r\nID:ab");
             Start();
             SelectFile(path);
             Click("MenuHanZen");
-            Assert.Equal("ガッツポ\r\nID:ab", Text);
+            Assert.Equal("ガッツポヴ\r\nID:ab", Text);
             Click("MenuZenHan");
-            Assert.Equal("ｶﾞｯﾂﾎﾟ\r\nID:ab", Text);
+            Assert.Equal("ｶﾞｯﾂﾎﾟｳﾞ\r\nID:ab", Text);
 
             TextBox box = Box("ID");
             box.Focus();
@@ -156,11 +159,12 @@ namespace TomPass.Tests
         }
 
         [Fact]
-        public void FindSelectsNextMemoHoldingTheWordAndWraps()
+        public void FindSelectsNextMemoInTreeOrderAndWraps()
         {
             string first = Memo(A, "a1.txt", "needle here");
             Memo(A, "a2.txt", "nothing");
             string second = Memo(B, "b1.txt", "a needle");
+            string third = Memo(Directory.CreateDirectory(Path.Combine(Root, "C")).FullName, "c1.txt", "needle");
             Start();
             SelectFile(first);
             ToolStripTextBox box = Get<ToolStripTextBox>(Main, "toolTextBoxFind");
@@ -170,7 +174,14 @@ namespace TomPass.Tests
             Assert.Equal(B, (string)Folders.SelectedNode.Tag);
             Assert.Equal(second, (string)Files.SelectedNode.Tag);
             Click("toolButtonFind");
+            Assert.Equal(third, (string)Files.SelectedNode.Tag);
+            Click("toolButtonFind");
             Assert.Equal(first, (string)Files.SelectedNode.Tag);
+
+            SelectFolder(B);   // no memo selected: starts at the folder's first memo
+            Assert.Null(Files.SelectedNode);
+            Click("toolButtonFind");
+            Assert.Equal(second, (string)Files.SelectedNode.Tag);
 
             box.Text = "absent";
             Click("toolButtonFind");
@@ -205,6 +216,10 @@ namespace TomPass.Tests
             Call(Main, "treeViewFolder_DragDrop", Folders, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
             Assert.True(File.Exists(Path.Combine(A, "m(3).txt")));
             Assert.False(File.Exists(dragged));
+
+            Clipboard.SetText("no memo copied");
+            Click("popupMenuPaste");
+            Assert.Equal(2, Directory.GetFiles(B).Length);
         }
 
         [Fact]

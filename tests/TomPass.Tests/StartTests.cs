@@ -93,12 +93,22 @@ namespace TomPass.Tests
 
             Click("MenuDeleteFolder");
             Assert.False(Directory.Exists(Path.Combine(A, "Cards")));
+            Assert.Null(Find(Folders.Nodes, Path.Combine(A, "Cards")));
 
             Directory.CreateDirectory(Path.Combine(B, "outside"));
+            Directory.CreateDirectory(Path.Combine(Root, "Aside"));
+            Memo(B, "b.txt", "b");
             SelectFolder(B);
             Click("MenuRefreshFolder");
             Assert.NotNull(Find(Folders.Nodes, Path.Combine(B, "outside")));
             Assert.Equal(B, (string)Folders.SelectedNode.Tag);
+
+            // Deleted outside the program: dropped when selected, and the next folder listed once.
+            Directory.Delete(Path.Combine(Root, "Aside"));
+            SelectFolder(Path.Combine(Root, "Aside"));
+            Assert.Null(Find(Folders.Nodes, Path.Combine(Root, "Aside")));
+            Assert.Equal(B, (string)Folders.SelectedNode.Tag);
+            Assert.Single(Files.Nodes);
         }
 
         [Fact]
