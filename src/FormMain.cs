@@ -817,10 +817,12 @@ namespace TomPass
             // Selecting the node runs AfterSelect, which loads the new file and fills PanelList
             // before the next line reads it.
             treeViewFile.SelectedNode = node;
-            // ファイル名を選択状態にする
-            TextBox tb = (TextBox)PanelList[0].Controls[0];
-            tb.Select(0, name.Length);
-            tb.Focus();
+            // ファイル名を選択状態にする（1行目が行ボタンで表示される場合は選択しない）
+            if (PanelList[0].Controls[0] is TextBox tb)
+            {
+                tb.Select(0, name.Length);
+                tb.Focus();
+            }
         }
 
         /// <summary>
@@ -1376,12 +1378,12 @@ namespace TomPass
                     IsEdited = false;
                     statusMain.Text = "";
                 }
-                // The replace dialog's undo text belongs to this memo and must not be applied to
-                // the next one.
-                if (formReplace != null)
-                {
-                    formReplace.ClearBackup();
-                }
+            }
+            // The replace dialog's undo text belongs to this memo and must not be applied to
+            // the next one, edited or not.
+            if (formReplace != null)
+            {
+                formReplace.ClearBackup();
             }
         }
 

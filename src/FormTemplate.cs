@@ -36,6 +36,8 @@ namespace TomPass {
                 } else {
                     Title[num] = "テンプレート" + (num + 1).ToString();
                     Template[num] = "";
+                    // Written now, so that a separator change (ModifyTemplate) keeps the title.
+                    Utf8File.WriteTextFile(path, Title[num] + AppCrCode);
                 }
             }
             LoadValues();

@@ -15,20 +15,21 @@ namespace TomPass.Tests
             Assert.Equal("テンプレート1", Get<ToolStripButton>(Main, "toolButtonNew1").ToolTipText);
             Dialogs(() => Click("MenuTemplate"), f =>
             {
-                C<TextBox>(f, "textBoxTitle0").Text = "Bank";
+                C<TextBox>(f, "textBoxTitle0").Text = "Card: VISA";
                 C<TextBox>(f, "textBoxBody0").Text = "ID:\r\nPW:";
                 Press(f, "buttonOk");
             });
-            Assert.Equal("Bank", Get<ToolStripButton>(Main, "toolButtonNew1").ToolTipText);
+            Assert.Equal("Card: VISA", Get<ToolStripButton>(Main, "toolButtonNew1").ToolTipText);
 
+            // The title holds the separator, so the first line shows as a row.
             Click("toolButtonNew1");
-            string path = Path.Combine(A, "Bank.txt");
-            Assert.Equal("Bank\r\nID:\r\nPW:", File.ReadAllText(path, Encoding.GetEncoding("shift_jis")));
+            string path = Path.Combine(A, "Card_ VISA.txt");
+            Assert.Equal("Card: VISA\r\nID:\r\nPW:", File.ReadAllText(path, Encoding.GetEncoding("shift_jis")));
             Assert.Equal("ID", Panels[1].Controls[0].Text);
 
             Main.Close();
             Start();
-            Assert.Equal("Bank", Get<ToolStripButton>(Main, "toolButtonNew1").ToolTipText);
+            Assert.Equal("Card: VISA", Get<ToolStripButton>(Main, "toolButtonNew1").ToolTipText);
         }
 
         [Fact]
@@ -43,6 +44,8 @@ namespace TomPass.Tests
             }, Yes);
             Assert.Equal("Card\r\nNo=1\r\nPIN=2", File.ReadAllText(Path.Combine(Application.LocalUserAppDataPath, "template1")));
             Assert.Equal("No=1\r\nPIN=2", Get<FormTemplate>(Main, "formTemplate").Template[1]);
+            // A template never saved keeps its default title.
+            Assert.Equal("テンプレート3\r\n", File.ReadAllText(Path.Combine(Application.LocalUserAppDataPath, "template2")));
         }
 
         [Fact]
@@ -62,10 +65,13 @@ namespace TomPass.Tests
             Press(replace, "buttonReset");
             Assert.Equal("r\r\nID:abc\r\nPW:abc", Text);
 
+            // Saved before the switch: the undo text still stays with this memo.
             Press(replace, "buttonExec");
-            Dialogs(() => SelectFile(other), No);
+            Click("MenuSave");
+            SelectFile(other);
             Press(replace, "buttonReset");
             Assert.Equal("s", Text);
+            Assert.False(Get<bool>(Main, "IsEdited"));
 
             C<TextBox>(replace, "textBoxOld").Text = "";
             Press(replace, "buttonExec");
