@@ -2721,8 +2721,8 @@ namespace TomPass
             }
             TomboFile = newPath;
 
-            // SaveFile asks for a password here if none is cached. Cancelling leaves both the file
-            // and TomboFile pointing at the new path without writing it.
+            // SaveFile asks for a password here if none is cached. Cancelling writes nothing and,
+            // as a failure does, points TomboFile back at the original.
             int ret = SaveFile(false);
 
             if (ret == STATUS_OK)
@@ -2761,6 +2761,10 @@ namespace TomPass
                 MessageBox.Show("ファイル保存に失敗しました");
                 // On failure, TomboFile points back at the original so later saves go to the right
                 // file.
+                TomboFile = path;
+            }
+            else
+            {
                 TomboFile = path;
             }
         }

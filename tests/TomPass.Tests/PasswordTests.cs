@@ -22,13 +22,19 @@ namespace TomPass.Tests
             string path = Memo(A, "bank.txt", "bank\r\nPW:秘密");
             Start();
             SelectFile(path);
+            string enc = Path.ChangeExtension(path, ext);
+
+            // Cancelled: nothing written, and the memo is still saved as plain text, unasked.
+            Dialogs(() => Click(menu), Cancel);
+            Box("PW").Text = "秘密2";
+            Dialogs(() => Click("MenuSave"));
+            Assert.Equal("bank\r\nPW:秘密2", File.ReadAllText(path, Sjis));
+            Assert.False(File.Exists(enc));
 
             Dialogs(() => Click(menu), Pass("pw"));
-
-            string enc = Path.ChangeExtension(path, ext);
             Assert.False(File.Exists(path));
             Assert.Equal(icon, Files.SelectedNode.ImageIndex);
-            Assert.Equal("bank\r\nPW:秘密", Read(enc, "pw"));
+            Assert.Equal("bank\r\nPW:秘密2", Read(enc, "pw"));
         }
 
         private static string Read(string path, string password)
