@@ -445,6 +445,7 @@ namespace TomPass
             treeViewFolder.Show();
             treeViewFile.Show();
             this.Text = txt;
+            treeViewFolder.SelectedNode = node;
         }
 
         /// <summary>
@@ -498,9 +499,9 @@ namespace TomPass
 
             foreach(TreeNode node in parent.Nodes)
             {
-                // Containment is a substring test on full paths. The first child whose path
-                // appears in the target is followed, then the search recurses into it.
-                if(path.Contains((string)node.Tag))
+                // The child that is the target or holds it is followed, then the search recurses
+                // into it. A separator after both paths keeps Bank from matching Bank2.
+                if((path + Path.DirectorySeparatorChar).StartsWith((string)node.Tag + Path.DirectorySeparatorChar))
                 {
                     SelectFolder(node, path);
                     break;
@@ -944,8 +945,14 @@ namespace TomPass
             if (!Directory.Exists((string)treeViewFolder.SelectedNode.Tag))
             {
                 // A folder deleted outside the app is dropped from the tree. Removing it moves the
-                // selection to another node, whose own AfterSelect has listed its files.
+                // selection to another node, or to its parent when none is left, whose own
+                // AfterSelect has listed its files.
+                TreeNode parent = treeViewFolder.SelectedNode.Parent;
                 treeViewFolder.SelectedNode.Remove();
+                if (treeViewFolder.SelectedNode == null)
+                {
+                    treeViewFolder.SelectedNode = parent;
+                }
                 return;
             }
 
@@ -1178,8 +1185,13 @@ namespace TomPass
             if (!File.Exists((string)treeViewFile.SelectedNode.Tag))
             {
                 // A file deleted outside the app is dropped from the list, and the selection moves
-                // on.
+                // on. With no memo left to select, the view is cleared.
                 treeViewFile.Nodes.Remove(treeViewFile.SelectedNode);
+                if (treeViewFile.SelectedNode == null)
+                {
+                    ClearView();
+                    return;
+                }
             }
             if (Path.GetExtension((string)treeViewFile.SelectedNode.Tag).ToLower().Equals(EXT_TXT))
             {
@@ -2386,7 +2398,12 @@ namespace TomPass
                 MessageBox.Show("フォルダー削除に失敗しました");
                 return;
             }
+            TreeNode parent = treeViewFolder.SelectedNode.Parent;
             treeViewFolder.SelectedNode.Remove();
+            if (treeViewFolder.SelectedNode == null)
+            {
+                treeViewFolder.SelectedNode = parent;
+            }
         }
 
         /// <summary>

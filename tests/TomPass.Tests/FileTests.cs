@@ -38,6 +38,16 @@ namespace TomPass.Tests
             Dialogs(() => Click("MenuDelete"), Yes);
             Assert.False(File.Exists(Path.Combine(A, "renamed.txt")));
             Assert.Empty(Files.Nodes);
+
+            // Deleted outside, the last memo leaves the list and the view when clicked.
+            string a = Memo(A, "a.txt", "a"), b = Memo(A, "b.txt", "b");
+            SelectFolder(B);
+            SelectFolder(A);
+            SelectFile(a);
+            File.Delete(b);
+            SelectFile(b);
+            Assert.Single(Files.Nodes);
+            Assert.Empty(Panels);
         }
 
         [Theory]

@@ -16,14 +16,15 @@ namespace TomPass.Tests
         [Fact]
         public void StartOpensRootAndReselectsLastFolderAndMeasuresCtbLevel()
         {
-            Memo(B, "memo.txt", "memo\r\nID:1");
-            Settings.Default.LastFolder = B;
+            string bb = Directory.CreateDirectory(Path.Combine(Root, "BB")).FullName;   // extends B's name
+            Memo(bb, "memo.txt", "memo\r\nID:1");
+            Settings.Default.LastFolder = bb;
             Settings.Default.CtbLevel = 0;
             Start();
 
             Assert.Equal(Path.GetFileName(Root), Folders.Nodes[0].Text);
-            Assert.Equal(2, Folders.Nodes[0].Nodes.Count);
-            Assert.Equal(B, (string)Folders.SelectedNode.Tag);
+            Assert.Equal(3, Folders.Nodes[0].Nodes.Count);
+            Assert.Equal(bb, (string)Folders.SelectedNode.Tag);
             Assert.Equal("memo", Files.Nodes[0].Text);
             Assert.True(Settings.Default.CtbLevel > 0);
         }
@@ -79,36 +80,52 @@ namespace TomPass.Tests
         [Fact]
         public void FoldersAreCreatedRenamedDeletedWhenEmptyAndRefreshed()
         {
+            Settings.Default.LastFolder = "";   // first start: the root is selected
             Start();
+            Assert.Equal(Root, (string)Folders.SelectedNode.Tag);
+            SelectFolder(B);
             Click("MenuNewFolder");
-            SelectFolder(A);
+            SelectFolder(B);
             Click("MenuNewFolder");
-            Assert.True(Directory.Exists(Path.Combine(A, "新規")));
-            Assert.True(Directory.Exists(Path.Combine(A, "新規(2)")));
+            Assert.True(Directory.Exists(Path.Combine(B, "新規")));
+            Assert.True(Directory.Exists(Path.Combine(B, "新規(2)")));
 
             TreeNode node = Folders.SelectedNode;
             Call(Main, "treeViewFolder_AfterLabelEdit", Folders, new NodeLabelEditEventArgs(node, "Cards"));
-            Assert.True(Directory.Exists(Path.Combine(A, "Cards")));
-            Assert.Equal(Path.Combine(A, "Cards"), (string)node.Tag);
+            Assert.True(Directory.Exists(Path.Combine(B, "Cards")));
+            Assert.Equal(Path.Combine(B, "Cards"), (string)node.Tag);
 
             Click("MenuDeleteFolder");
-            Assert.False(Directory.Exists(Path.Combine(A, "Cards")));
-            Assert.Null(Find(Folders.Nodes, Path.Combine(A, "Cards")));
+            Assert.False(Directory.Exists(Path.Combine(B, "Cards")));
+            Assert.Null(Find(Folders.Nodes, Path.Combine(B, "Cards")));
+            SelectFolder(Path.Combine(B, "新規"));   // the tree's last folder: its parent is selected
+            Click("MenuDeleteFolder");
+            Assert.Equal(B, (string)Folders.SelectedNode.Tag);
 
             Directory.CreateDirectory(Path.Combine(B, "outside"));
             Directory.CreateDirectory(Path.Combine(Root, "Aside"));
             Memo(B, "b.txt", "b");
-            SelectFolder(B);
             Click("MenuRefreshFolder");
             Assert.NotNull(Find(Folders.Nodes, Path.Combine(B, "outside")));
             Assert.Equal(B, (string)Folders.SelectedNode.Tag);
 
-            // Deleted outside the program: dropped when selected, and the next folder listed once.
+            // Deleted outside the program: dropped when selected, and the next folder, or the
+            // parent of the last one, listed once.
             Directory.Delete(Path.Combine(Root, "Aside"));
             SelectFolder(Path.Combine(Root, "Aside"));
             Assert.Null(Find(Folders.Nodes, Path.Combine(Root, "Aside")));
             Assert.Equal(B, (string)Folders.SelectedNode.Tag);
             Assert.Single(Files.Nodes);
+            Directory.Delete(Path.Combine(B, "outside"));
+            SelectFolder(Path.Combine(B, "outside"));
+            Assert.Equal(B, (string)Folders.SelectedNode.Tag);
+            Assert.Single(Files.Nodes);
+
+            // Refreshed after the selected folder went away: the root is selected.
+            SelectFolder(A);
+            Directory.Delete(A);
+            Click("MenuRefreshFolder");
+            Assert.Equal(Root, (string)Folders.SelectedNode.Tag);
         }
 
         [Fact]
