@@ -47,6 +47,7 @@ namespace TomPass
 			}
 			if (size == 0)
 			{
+				fs.Close();
 				Status = READERR_SIZE1;
 				return str;
 			}
@@ -78,7 +79,7 @@ namespace TomPass
 				return str;
 			}
 
-			if (size <= DATA_RAND_SIZE + dataSize) //壊れていたらサイズ4からエラー
+			if (size - DATA_RAND_SIZE <= dataSize) //壊れていたらサイズ4からエラー
 			{
 				Status = READERR_SIZE4;
 				return str;

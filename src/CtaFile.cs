@@ -48,6 +48,7 @@ namespace TomPass
 			}
 			if (size == 0)
 			{
+				fs.Close();
 				Status = READERR_SIZE1;
 				return str;
 			}
@@ -79,7 +80,7 @@ namespace TomPass
 				return str;
 			}
 
-			if (size <= 8 + dataSize) //壊れていたらサイズ4からエラー
+			if (size - 8 <= dataSize) //壊れていたらサイズ4からエラー
 			{
 				Status = READERR_SIZE4;
 				return str;
@@ -103,7 +104,7 @@ namespace TomPass
 				{
 					bytesRead = decryptionStream.Read(dec, totalBytesRead, DATA_RAND_SIZE + DATA_SUM_SIZE + dataSize - totalBytesRead);
 					totalBytesRead += bytesRead;
-				} while (totalBytesRead < DATA_RAND_SIZE + DATA_SUM_SIZE + dataSize);
+				} while (bytesRead > 0 && totalBytesRead < DATA_RAND_SIZE + DATA_SUM_SIZE + dataSize);
 			}
 			catch
 			{
@@ -116,7 +117,7 @@ namespace TomPass
 			msIn.Close();
 			aes.Clear();
 
-			if (totalBytesRead != DATA_RAND_SIZE + DATA_SUM_SIZE + dataSize) //出来ないはずだが念のため
+			if (totalBytesRead != DATA_RAND_SIZE + DATA_SUM_SIZE + dataSize) //サイズが復号データより大きい（壊れている）場合
 			{
 				Status = READERR_SIZE5;
 				return str;

@@ -78,6 +78,7 @@ namespace TomPass
 			}
 			if (size == 0)
 			{
+				fs.Close();
 				Status = READERR_SIZE1;
 				return str;
 			}
@@ -119,7 +120,7 @@ namespace TomPass
 				return str;
 			}
 
-			if (size <= HEADER_SIZE + dataSize) //壊れていたらサイズ4からエラー
+			if (size - HEADER_SIZE <= dataSize) //壊れていたらサイズ4からエラー
 			{
 				Status = READERR_SIZE4;
 				return str;
@@ -148,7 +149,7 @@ namespace TomPass
 				{
 					bytesRead = decryptionStream.Read(dec, totalBytesRead, DATA_SUM_SIZE + dataSize - totalBytesRead);
 					totalBytesRead += bytesRead;
-				} while (totalBytesRead < DATA_SUM_SIZE + dataSize);
+				} while (bytesRead > 0 && totalBytesRead < DATA_SUM_SIZE + dataSize);
 			}
 			catch
 			{
@@ -160,7 +161,7 @@ namespace TomPass
 			msIn.Close();
 			aes.Clear();
 
-			if (totalBytesRead != DATA_SUM_SIZE + dataSize) //出来ないはずだが念のため
+			if (totalBytesRead != DATA_SUM_SIZE + dataSize) //サイズが復号データより大きい（壊れている）場合
 			{
 				Status = READERR_SIZE5;
 				return str;

@@ -38,7 +38,7 @@ namespace TomPass
 					return FileList[i];
 				}
 			}
-			for (int i = 0; i <= FileCur; i++)
+			for (int i = 0; i <= FileCur && i < FileCount; i++)
 			{
 				if (SearchText(FileList[i], FindWord))
 				{

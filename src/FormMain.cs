@@ -1019,6 +1019,18 @@ namespace TomPass
                     // cancelled and the label reverts.
                     Directory.Move((string)e.Node.Tag, newPath);
                     e.Node.Tag = newPath;
+                    // 名前を変更するのは選択中のフォルダーなので、配下のフォルダーを読み直し、
+                    // ファイル一覧と開いているファイルのパスを新しいフォルダーに付け替える
+                    e.Node.Nodes.Clear();
+                    SetChildFolder(e.Node);
+                    foreach (TreeNode node in treeViewFile.Nodes)
+                    {
+                        node.Tag = Path.Combine(newPath, Path.GetFileName((string)node.Tag));
+                    }
+                    if (IsOpened)
+                    {
+                        TomboFile = Path.Combine(newPath, Path.GetFileName(TomboFile));
+                    }
                     // The edited label is applied to the node only after this handler returns, so
                     // the sort runs later from the timer.
                     timerFolderSort.Start();
@@ -2084,9 +2096,10 @@ namespace TomPass
         /// <param name="text"></param>
         private void ViewSeparateMode(string text)
         {
-            // Panels are detached but not disposed here. Callers that switch files use ClearView
-            // first.
+            // The old panels are detached and disposed with their controls, so a rebuild of the
+            // same memo releases their handles too.
             splitRight.Panel2.Controls.Clear();
+            PanelList.ForEach(p => p.Dispose());
             PanelList.Clear();
             if (text == null)
             {
@@ -2176,6 +2189,7 @@ namespace TomPass
         private void ViewAllEditMode(string text)
         {
             splitRight.Panel2.Controls.Clear();
+            PanelList.ForEach(p => p.Dispose());
             PanelList.Clear();
             IsLoading = true;
             int lineNo = 0;
@@ -2212,6 +2226,7 @@ namespace TomPass
         private void ViewPlaneTextMode(string text)
         {
             splitRight.Panel2.Controls.Clear();
+            PanelList.ForEach(p => p.Dispose());
             PanelList.Clear();
             if (text == null)
             {
@@ -2838,6 +2853,7 @@ namespace TomPass
             else
             {
                 MessageBox.Show("ファイル保存に失敗しました");
+                TomboFile = path;
             }
         }
 

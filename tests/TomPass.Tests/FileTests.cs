@@ -196,6 +196,14 @@ namespace TomPass.Tests
             box.Text = "absent";
             Click("toolButtonFind");
             Assert.Equal("absentは見つかりませんでした", Status);
+
+            foreach (string file in Directory.GetFiles(Root, "*.txt", SearchOption.AllDirectories))
+            {
+                File.Delete(file);
+            }
+            box.Text = "needle";
+            Click("toolButtonFind");
+            Assert.Equal("needleは見つかりませんでした", Status);
         }
 
         [Fact]

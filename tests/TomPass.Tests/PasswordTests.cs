@@ -195,6 +195,22 @@ namespace TomPass.Tests
             Assert.Null(Read(path, "pw"));
             Assert.Equal(-5, Status(ext));
 
+            // A size near the largest int must not overflow past the size check.
+            data[5] = data[6] = 0xFF;
+            data[7] = 0x7F;
+            File.WriteAllBytes(path, data);
+            Assert.Null(Read(path, "pw"));
+            Assert.Equal(-5, Status(ext));
+
+            // A size that the file holds but the decrypted data falls short of ends the read.
+            data[4] = 20;
+            data[5] = data[6] = data[7] = 0;
+            File.WriteAllBytes(path, data);
+            var read = System.Threading.Tasks.Task.Run(() => Read(path, "pw"));
+            Assert.True(read.Wait(10000));
+            Assert.Null(read.Result);
+            Assert.Equal(-6, Status(ext));
+
             Assert.Null(Read(Path.Combine(A, "none" + ext), "pw"));
             Assert.Equal(-1, Status(ext));
         }

@@ -121,6 +121,18 @@ namespace TomPass.Tests
             Assert.Equal(B, (string)Folders.SelectedNode.Tag);
             Assert.Single(Files.Nodes);
 
+            // Renamed with a subfolder and its open memo: both follow the new name.
+            Directory.CreateDirectory(Path.Combine(B, "Sub"));
+            Click("MenuRefreshFolder");
+            SelectFile(Path.Combine(B, "b.txt"));
+            string renamed = Path.Combine(Root, "B2");
+            Call(Main, "treeViewFolder_AfterLabelEdit", Folders, new NodeLabelEditEventArgs(Folders.SelectedNode, "B2"));
+            Assert.NotNull(Find(Folders.Nodes, Path.Combine(renamed, "Sub")));
+            Assert.Equal(Path.Combine(renamed, "b.txt"), (string)Files.SelectedNode.Tag);
+            Box().Text = "b2";
+            Dialogs(() => Click("MenuSave"));
+            Assert.Equal("b2", File.ReadAllText(Path.Combine(renamed, "b2.txt")));
+
             // Refreshed after the selected folder went away: the root is selected.
             SelectFolder(A);
             Directory.Delete(A);
