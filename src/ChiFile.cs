@@ -26,7 +26,7 @@ namespace TomPass
 		public static string Read(string path, string passwd, System.Text.Encoding encode, string crCode)
 		{
 			string str = null;
-			Status = 0;
+			Status = OK;
 			if (passwd.Length == 0)
 			{
 				Status = READERR_PASSWORD;
@@ -69,8 +69,6 @@ namespace TomPass
 				Status = READERR_SIZE3;
 				return str;
 			}
-			string tmp = "{0}{1}{2}{3}";
-			var p = string.Format(tmp, (char)(buff[0]), (char)(buff[1]), (char)(buff[2]), (char)(buff[3])); //BF01（今バージョン）
 			int dataSize = buff[7] << 24 | buff[6] << 16 | buff[5] << 8 | buff[4]; //データのサイズ
 
 			if (dataSize < 0)
@@ -114,9 +112,9 @@ namespace TomPass
 			//照合が成功すれば「平文」を開きます
 			byte[] sum1 = new byte[DATA_SUM_SIZE];
 			Array.Copy(dec, DATA_RAND_SIZE, sum1, 0, DATA_SUM_SIZE);
-			byte[] buff3 = new byte[dataSize];
-			Array.Copy(dec, DATA_RAND_SIZE + DATA_SUM_SIZE, buff3, 0, dataSize);
-			byte[] sum2 = md5.ComputeHash(buff3, 0, dataSize);
+			byte[] orgdata = new byte[dataSize];
+			Array.Copy(dec, DATA_RAND_SIZE + DATA_SUM_SIZE, orgdata, 0, dataSize);
+			byte[] sum2 = md5.ComputeHash(orgdata, 0, dataSize);
 			for (int i = 0; i < DATA_SUM_SIZE; i++)
 			{
 				if (sum1[i] != sum2[i]) //整合性が無かったらパスワードエラー
@@ -126,7 +124,7 @@ namespace TomPass
 				}
 			}
 
-			var temp = encode.GetString(buff3);
+			var temp = encode.GetString(orgdata);
 			var cr = new[] { APP_CR_CODE };
 			var lines = temp.Split(cr, StringSplitOptions.None);
 			if (lines.Length == 1)
@@ -159,7 +157,7 @@ namespace TomPass
 			rd.GetBytes(rdm);
 			var md5 = System.Security.Cryptography.MD5.Create();
 			var orgdata = encode.GetBytes(text);      //元データ
-			var dec = md5.ComputeHash(orgdata);      //チェックサム
+			var sum = md5.ComputeHash(orgdata);      //チェックサム
 			//暗号化作業
 			byte[] size = new[]{    //データサイズ（４バイト）
 			(byte) (orgdata.Length & 0xff),
@@ -168,7 +166,7 @@ namespace TomPass
 			(byte) ((orgdata.Length >> 24) & 0xff) };
 			var buff = new byte[DATA_RAND_SIZE + DATA_SUM_SIZE + orgdata.Length]; //暗号化前データを作る
 			Array.Copy(rdm, 0, buff, 0, DATA_RAND_SIZE);
-			Array.Copy(dec, 0, buff, DATA_RAND_SIZE, DATA_SUM_SIZE);
+			Array.Copy(sum, 0, buff, DATA_RAND_SIZE, DATA_SUM_SIZE);
 			Array.Copy(orgdata, 0, buff, DATA_RAND_SIZE + DATA_SUM_SIZE, orgdata.Length);
 			var blowfish = new BlowFish(md5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(passwd)))
 			{

@@ -27,7 +27,7 @@ namespace TomPass
 		public static string Read(string path, string passwd, System.Text.Encoding encode, string crCode)
 		{
 			string str = null;
-			Status = 0;
+			Status = OK;
 			if (passwd.Length == 0)
 			{
 				Status = READERR_PASSWORD;
@@ -70,9 +70,7 @@ namespace TomPass
 				Status = READERR_SIZE3;
 				return str;
 			}
-			string tmp = "{0}{1}{2}{3}";
-			var p = string.Format(tmp, (char)(buff[0]), (char)(buff[1]), (char)(buff[2]), (char)(buff[3])); //CA01（今バージョン）
-			int dataSize = buff[7] << 24 | buff[6] << DATA_RAND_SIZE | buff[5] << 8 | buff[4]; //データのサイズ
+			int dataSize = buff[7] << 24 | buff[6] << 16 | buff[5] << 8 | buff[4]; //データのサイズ
 
 			if (dataSize < 0)
 			{
@@ -128,9 +126,9 @@ namespace TomPass
 			//照合が成功すれば「平文」を開きます
 			byte[] sum1 = new byte[DATA_SUM_SIZE];
 			Array.Copy(dec, DATA_RAND_SIZE, sum1, 0, DATA_SUM_SIZE);
-			byte[] buff3 = new byte[dataSize];
-			Array.Copy(dec, DATA_RAND_SIZE + DATA_SUM_SIZE, buff3, 0, dataSize);
-			byte[] sum2 = sha.ComputeHash(buff3);
+			byte[] orgdata = new byte[dataSize];
+			Array.Copy(dec, DATA_RAND_SIZE + DATA_SUM_SIZE, orgdata, 0, dataSize);
+			byte[] sum2 = sha.ComputeHash(orgdata);
 			sha.Clear();
 			for (int i = 0; i < DATA_SUM_SIZE; i++)
 			{
@@ -141,7 +139,7 @@ namespace TomPass
 				}
 			}
 
-			var temp = encode.GetString(buff3);
+			var temp = encode.GetString(orgdata);
 			var cr = new[] { APP_CR_CODE };
 			var lines = temp.Split(cr, StringSplitOptions.None);
 			if (lines.Length == 1)
@@ -175,16 +173,16 @@ namespace TomPass
 			rd.GetBytes(rdm);
 			var sha = SHA256.Create();
 			var orgdata = encode.GetBytes(text);      //元データ
-			var dec = sha.ComputeHash(orgdata);      //チェックサム
+			var sum = sha.ComputeHash(orgdata);      //チェックサム
 			//暗号化作業
 			byte[] size = new[]{    //データサイズ（４バイト）
 			(byte) (orgdata.Length & 0xff),
 			(byte) ((orgdata.Length >> 8) & 0xff),
-			(byte) ((orgdata.Length >> DATA_RAND_SIZE) & 0xff),
+			(byte) ((orgdata.Length >> 16) & 0xff),
 			(byte) ((orgdata.Length >> 24) & 0xff) };
 			var buff = new byte[DATA_RAND_SIZE + DATA_SUM_SIZE + orgdata.Length]; //暗号化前データを作る
 			Array.Copy(rdm, 0, buff, 0, DATA_RAND_SIZE);
-			Array.Copy(dec, 0, buff, DATA_RAND_SIZE, DATA_SUM_SIZE);
+			Array.Copy(sum, 0, buff, DATA_RAND_SIZE, DATA_SUM_SIZE);
 			Array.Copy(orgdata, 0, buff, DATA_RAND_SIZE + DATA_SUM_SIZE, orgdata.Length);
 			var key = sha.ComputeHash(System.Text.Encoding.ASCII.GetBytes(passwd));
 			var iv = System.Text.Encoding.ASCII.GetBytes("AES-256-Rijndael");

@@ -56,7 +56,7 @@ namespace TomPass
 		public static string Read(string path, string passwd, System.Text.Encoding encode, string crCode) //暗号化ファイルを読み込み、文字列で返す
 		{
 			string str = null;
-			Status = 0;
+			Status = OK;
 			if (passwd.Length == 0)
 			{
 				Status = READERR_PASSWORD;
@@ -100,15 +100,14 @@ namespace TomPass
 				return str;
 			}
 
-			string tmp = "{0}{1}{2}{3}";
-			var p = string.Format(tmp, (char)buff[0], (char)buff[1], (char)buff[2], (char)buff[3]); //ファイルマジック
+			var p = string.Format("{0}{1}{2}{3}", (char)buff[0], (char)buff[1], (char)buff[2], (char)buff[3]); //ファイルマジック
 			if (!p.Equals(FILE_MAGIC)) //非対応の形式は整合性不一致と同じく復号失敗とする
 			{
 				Status = READERR_PASSWORD;
 				return str;
 			}
-			int dataSize = ReadInt32LE(buff, 4) | 0; //暗号化データのサイズ
-			int level = ReadInt32LE(buff, 40) | 0; //反復回数
+			int dataSize = ReadInt32LE(buff, 4); //暗号化データのサイズ
+			int level = ReadInt32LE(buff, 40); //反復回数
 			if (dataSize < 0)
 			{
 				Status = READERR_SIZE4;
@@ -170,10 +169,10 @@ namespace TomPass
 			//復号の結果が正しければ平文と一致するチェックサムを照合する
 			byte[] sum1 = new byte[DATA_SUM_SIZE];
 			Array.Copy(dec, 0, sum1, 0, DATA_SUM_SIZE);
-			byte[] buff3 = new byte[dataSize];
-			Array.Copy(dec, DATA_SUM_SIZE, buff3, 0, dataSize);
+			byte[] orgdata = new byte[dataSize];
+			Array.Copy(dec, DATA_SUM_SIZE, orgdata, 0, dataSize);
 			var sha = SHA256.Create();
-			byte[] sum2 = sha.ComputeHash(buff3);
+			byte[] sum2 = sha.ComputeHash(orgdata);
 			sha.Clear();
 			for (int i = 0; i < DATA_SUM_SIZE; i++)
 			{
@@ -184,7 +183,7 @@ namespace TomPass
 				}
 			}
 
-			var temp = encode.GetString(buff3);
+			var temp = encode.GetString(orgdata);
 			var cr = new[] { APP_CR_CODE };
 			var lines = temp.Split(cr, StringSplitOptions.None);
 			if (lines.Length == 1)
@@ -223,9 +222,9 @@ namespace TomPass
 			}
 			byte[] head = System.Text.Encoding.ASCII.GetBytes(FILE_MAGIC);    //ファイルマジック
 			//暗号化作業
-			var md5 = SHA256.Create();
+			var sha = SHA256.Create();
 			var orgdata = encode.GetBytes(text);      //元データ
-			var dec = md5.ComputeHash(orgdata);      //チェックサム
+			var sum = sha.ComputeHash(orgdata);      //チェックサム
 			byte[] size = ToInt32LE(orgdata.Length);    //平文のサイズ（4バイト）
 			byte[] salt = new byte[SALT_SIZE];
 			RandomNumberGenerator.Create().GetBytes(salt);
@@ -239,7 +238,7 @@ namespace TomPass
 			Array.Copy(salt, 0, hdr, 24, SALT_SIZE);
 			Array.Copy(ToInt32LE(level), 0, hdr, 40, 4);
 			var buff = new byte[DATA_SUM_SIZE + orgdata.Length];    //暗号化前データを作る
-			Array.Copy(dec, 0, buff, 0, DATA_SUM_SIZE);
+			Array.Copy(sum, 0, buff, 0, DATA_SUM_SIZE);
 			Array.Copy(orgdata, 0, buff, DATA_SUM_SIZE, orgdata.Length);
 			var key = DeriveKey(passwd, salt, level);
 			var aes = Aes.Create();
@@ -251,7 +250,7 @@ namespace TomPass
 			var enc = msEnc.ToArray();
 			encryptionStream.Close();
 			msEnc.Close();
-			md5.Clear();
+			sha.Clear();
 			aes.Clear();
 			BinaryWriter fs = null;
 			try
