@@ -1664,7 +1664,7 @@ namespace TomPass
         private void AddPanelBlank(int lineNo)
         {
             AddPanelMemoFirst(lineNo, "");
-            Control panel = (Panel)PanelList[PanelList.Count - 1];
+            Control panel = PanelList[PanelList.Count - 1];
             panel.SizeChanged += new EventHandler(PanelSizeChanged);
             // A blank line keeps a panel, so that GetPanelText still emits its line break, but the
             // panel takes no space on screen.
@@ -1757,7 +1757,7 @@ namespace TomPass
         /// <param name="line">行データ</param>
         private void AddPanelMemoNext(int lineNo, string line)
         {
-            Control panel = (Panel)PanelList[PanelList.Count - 1];
+            Control panel = PanelList[PanelList.Count - 1];
             TextBox tb = (TextBox)panel.Controls[0];
             // Each extra line adds one font height, so a 3-line block with a 15 px font is
             // 23+15+15 = 53 px tall.
@@ -1862,18 +1862,18 @@ namespace TomPass
             Type type = control.GetType();
             if (panel.Controls.Count >= 2 && type.Name == "Button")
             {
-                Button button1 = (Button)control;
+                Button bt = (Button)control;
                 TextBox tb = (TextBox)panel.Controls[1];
                 // Resetting the height inside SizeChanged fires this event again. The guard stops
                 // it from repeating forever.
-                if (panel.Height != button1.Height + 2)
+                if (panel.Height != bt.Height + 2)
                 {
-                    panel.Height = button1.Height + 2;
+                    panel.Height = bt.Height + 2;
                 }
                 // The value box sits to the right of the button with a 4 px gap and is centred
                 // vertically. Its width fills what remains of the panel.
-                tb.Location = new Point(button1.Width + HeightMergin + 1, (panel.Height - tb.Height) / 2);
-                tb.Width = panel.Width - button1.Width - HeightMergin - 2;
+                tb.Location = new Point(bt.Width + HeightMergin + 1, (panel.Height - tb.Height) / 2);
+                tb.Width = panel.Width - bt.Width - HeightMergin - 2;
 
             }
             if (type.Name == "TextBox")
@@ -2719,7 +2719,7 @@ namespace TomPass
             string path = (string)treeViewFile.SelectedNode.Tag;
             // The format is chosen by the sender. The Tombo menu items and the plain toolbar
             // button fall through to .chi.
-            string ext = Path.GetExtension(path).ToLower().ToLower();
+            string ext = Path.GetExtension(path).ToLower();
             string newExt = EXT_CHI;    // chi
             // Asking for the format the file already has does nothing.
             if (sender.Equals(MenuCta) || sender.Equals(popupMenuCta))
@@ -3573,11 +3573,11 @@ namespace TomPass
             for (int index = 0; index < dat.Count; index++)
             {
                 string orgFile = dat[index];
-                bool isSequential = false;
+                bool isCut = false;
                 if (orgFile.EndsWith("-"))
                 {
                     orgFile = orgFile.Substring(0, orgFile.Length - 1);
-                    isSequential = true;
+                    isCut = true;
                 }
                 string fname = Path.GetFileName(orgFile);
                 string ext = Path.GetExtension(orgFile).ToLower();
@@ -3591,7 +3591,7 @@ namespace TomPass
                         target = getSafeFileName(target);
                         try
                         {
-                            if (isSequential)
+                            if (isCut)
                             {
                                 File.Move(orgFile, target);
                             }
